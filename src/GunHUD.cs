@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class GunHUD : MonoBehaviour
 {
     public Image crosshair;
-    public float fireRotSpeed;
+    public float fireRotSpeed = 10;
     public Slider heatBar;
     public Image heatBarBG;
     public float accuracyRadiusOffset = 500;
