@@ -10,7 +10,10 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    static void Frames(int count, params Touch[] touches)
+    /// <summary>
+    /// Runs frames with these touches held, then lets go.
+    /// </summary>
+    public static void Frames(int count, params Touch[] touches)
     {
         for (int i = 0; i < count; i++)
         {
@@ -21,7 +24,7 @@ public static class Program
         Host.Touches.Clear();
     }
 
-    static Touch Finger(int id, TouchPhase phase, float x, float y, float dx = 0)
+    public static Touch Finger(int id, TouchPhase phase, float x, float y, float dx = 0)
     {
         return new Touch { fingerId = id, phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, 0) };
     }

@@ -74,10 +74,10 @@ public class GameTests
     {
         Play.Load(1);
         StopTurret();
-        Play.Frames(30);
+        Program.Frames(30);
         BodyPart torso = Play.Part(TurretEnemy, "Torso");
         Scenes.Controls.FireGun(true);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.Equal(9.9f, torso.Health, 4);
         Transform tracer = BulletPool.PoolInstance.BulletBag[0];
         Assert.True(tracer.gameObject.activeSelf);
@@ -86,7 +86,7 @@ public class GameTests
         Assert.True(ShellPool.PoolInstance.ShellBag[0].gameObject.activeSelf);
         Assert.False(ShellPool.PoolInstance.ShellBag[1].gameObject.activeSelf);
 
-        Play.Frames(49);
+        Program.Frames(49);
         Assert.InRange(torso.Health, 8.95f, 9.45f);
         Assert.InRange(PlayerGun.GetCurrentHeat, 0.2f, 0.34f);
     }
@@ -98,16 +98,16 @@ public class GameTests
         BodyPart torso = Play.Part(TurretEnemy, "Torso");
         Scenes.Controls.FireGun(true);
         for (int i = 0; i < 500 && !PlayerGun.GunHasHeatedUp; i++)
-            Play.Frames(1);
+            Program.Frames(1);
         Assert.True(PlayerGun.GunHasHeatedUp && PlayerGun.GunSmoke.isPlaying);
         float health = torso.Health;
-        Play.Frames(20);
+        Program.Frames(20);
         Assert.Equal(health, torso.Health);
         Assert.InRange(PlayerGun.GetCurrentHeat, 0.1f, 0.9f);
         Assert.True(PlayerGun.GunHasHeatedUp);
 
         Scenes.Controls.FireGun(false);
-        Play.Frames(100);
+        Program.Frames(100);
         Assert.False(PlayerGun.GunHasHeatedUp || PlayerGun.GunSmoke.isPlaying);
         Assert.Equal(0, PlayerGun.GetCurrentHeat);
     }
@@ -117,7 +117,7 @@ public class GameTests
     {
         Play.Load(1);
         StopTurret();
-        Play.Frames(30);
+        Program.Frames(30);
         Rigidbody[] bag = ShellPool.PoolInstance.ShellBag;
         ShellPool.PoolInstance.EjectShell(new Vector3(10, 3, 0), Quaternion.identity);
         ShellPool.PoolInstance.EjectShell(new Vector3(-10, 3, 0), Quaternion.identity);
@@ -129,7 +129,7 @@ public class GameTests
         bool heard = false;
         for (int i = 0; i < 200 && bag[0].gameObject.activeSelf; i++)
         {
-            Play.Frames(1);
+            Program.Frames(1);
             heard |= sound.isPlaying;
         }
         Assert.True(heard);
@@ -143,19 +143,19 @@ public class GameTests
         Play.Load(1);
         GunHUD hud = PlayerGun.GetComponent<GunHUD>();
         Scenes.Controls.FireGun(true);
-        Play.Frames(20);
+        Program.Frames(20);
         Assert.Equal(PlayerGun.GetCurrentHeat, hud.heatBar.value);
         Assert.Equal(Color.red, hud.crosshair.color);
         Assert.True(hud.crosshair.rectTransform.sizeDelta.x > 40);
         Assert.NotEqual(Quaternion.identity, hud.crosshair.rectTransform.rotation);
         for (int i = 0; i < 500 && !PlayerGun.GunHasHeatedUp; i++)
-            Play.Frames(1);
-        Play.Frames(10);
+            Program.Frames(1);
+        Program.Frames(10);
         Assert.True(hud.heatBarBG.color.r > 1);
 
         Scenes.Controls.FireGun(false);
         Scenes.Player.transform.rotation = Quaternion.Euler(0, 180, 0);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.Equal(Color.green, hud.crosshair.color);
         Vector3 aim = Camera.main.WorldToScreenPoint(PlayerGun.barrel.position + PlayerGun.barrel.forward * 100);
         Assert.Equal(aim.x, hud.crosshair.rectTransform.position.x, 2);
@@ -167,16 +167,16 @@ public class GameTests
     {
         Play.Load(1, RocketLauncherSaved);
         TargetAcquisitor radar = Play.Launcher.GetComponent<TargetAcquisitor>();
-        Play.Frames(30);
+        Program.Frames(30);
         Assert.False(radar.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(ArmedEnemy.transform, radar.AcquireTarget());
         Assert.True(radar.GetComponent<AudioSource>().isPlaying);
 
         ArmedEnemy.transform.position = new Vector3(500, 0, 500);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.Equal(TurretEnemy.transform, radar.AcquireTarget());
         TurretEnemy.transform.position = new Vector3(-500, 0, 500);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.Null(radar.AcquireTarget());
     }
 
@@ -186,14 +186,14 @@ public class GameTests
         Play.Load(1, RocketLauncherSaved);
         TargetAcquisitor radar = Play.Launcher.GetComponent<TargetAcquisitor>();
         ArmedEnemy.transform.position = new Vector3(500, 0, 500);
-        Play.Frames(1);
+        Program.Frames(1);
         var friend = new GameObject("Friend") { tag = StaticValues.RobotTag, layer = StaticValues.playerLayer };
         friend.transform.position = new Vector3(-10, 0, 20);
         var friendBody = new GameObject("Body") { layer = StaticValues.playerLayer };
         friendBody.transform.SetParent(friend.transform);
         friendBody.transform.localPosition = new Vector3(0, 7, 0);
         friendBody.AddComponent<SphereCollider>().radius = 2.5f;
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.Equal(TurretEnemy.transform, radar.AcquireTarget());
 
         var wall = new GameObject("Wall");
@@ -202,7 +202,7 @@ public class GameTests
         Assert.Null(radar.AcquireTarget());
         wall.SetActive(false);
         TurretEnemy.transform.position = new Vector3(0, 0, -30);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.Null(radar.AcquireTarget());
     }
 
@@ -212,7 +212,7 @@ public class GameTests
         Play.Load(1, RocketLauncherSaved);
         Assert.Equal(ArmedEnemy.transform, Play.Launcher.Target);
         Play.Part(ArmedEnemy, "Legs").Damage(10);
-        Play.Frames(2);
+        Program.Frames(2);
         Assert.False(ArmedEnemy);
         Assert.Equal(TurretEnemy.transform, Play.Launcher.Target);
     }
@@ -221,15 +221,15 @@ public class GameTests
     public void MissileHomesOnTheAcquiredTargetAndDamagesThePartItHits()
     {
         Play.Load(1, RocketLauncherSaved);
-        Play.Frames(100);
+        Program.Frames(100);
         RocketLauncher launcher = Play.Launcher;
         Assert.Equal(ArmedEnemy.transform, launcher.Target);
         float rest = launcher.transform.localPosition.z;
         Scenes.Controls.FireMissile();
         Assert.Equal(0, launcher.fireTime);
-        Play.Frames(5);
+        Program.Frames(5);
         Assert.True(launcher.transform.localPosition.z < rest);
-        Play.Frames(100);
+        Program.Frames(100);
         Assert.Equal(5, Play.Part(ArmedEnemy, "Torso").Health);
         Assert.Equal(10, Play.Part(ArmedEnemy, "Legs").Health);
     }
@@ -238,18 +238,18 @@ public class GameTests
     public void LauncherOnlyPlaysTheFailureSoundWithoutATargetOrDuringCooldown()
     {
         Play.Load(1, RocketLauncherSaved);
-        Play.Frames(100);
+        Program.Frames(100);
         RocketLauncher launcher = Play.Launcher;
         AudioSource sound = launcher.GetComponent<AudioSource>();
         Scenes.Controls.FireMissile();
-        Play.Frames(30);
+        Program.Frames(30);
         Assert.False(sound.isPlaying);
         Scenes.Controls.FireMissile();
         Assert.True(sound.isPlaying);
         Assert.NotEqual(0, launcher.fireTime);
 
         SendEnemiesAway();
-        Play.Frames(100);
+        Program.Frames(100);
         Assert.Null(launcher.Target);
         Assert.False(sound.isPlaying);
         Scenes.Controls.FireMissile();
@@ -262,7 +262,7 @@ public class GameTests
     {
         Play.Load(1, RocketLauncherSaved);
         RocketLauncherHUD hud = Play.Launcher.GetComponent<RocketLauncherHUD>();
-        Play.Frames(30);
+        Program.Frames(30);
         Assert.True(hud.crosshair.gameObject.activeSelf);
         Vector3 target = Camera.main.WorldToScreenPoint(ArmedEnemy.transform.position + Vector3.up * StaticValues.RobotScaleOffset);
         Assert.Equal(target.x, hud.crosshair.rectTransform.position.x, 0);
@@ -270,7 +270,7 @@ public class GameTests
         Assert.True(hud.heatBarBG.color.r > 1);
 
         SendEnemiesAway();
-        Play.Frames(2);
+        Program.Frames(2);
         Assert.False(hud.crosshair.gameObject.activeSelf);
         Assert.Equal(Vector3.zero, hud.crosshair.rectTransform.position);
     }
@@ -279,7 +279,7 @@ public class GameTests
     public void EnemyTurretAimsAtThePlayerAndFires()
     {
         Play.Load(1);
-        Play.Frames(50);
+        Program.Frames(50);
         Transform turretGun = TurretEnemy.GetComponentInChildren<Gun>().transform;
         Vector3 aimPoint = Scenes.Player.transform.position + Vector3.up * StaticValues.RobotScaleOffset;
         Assert.True(Vector3.Angle(turretGun.forward, aimPoint - turretGun.position) < 1);
@@ -290,23 +290,23 @@ public class GameTests
     public void LeftHalfMovesRightHalfTurnsAndButtonsFire()
     {
         Play.Load(1, RocketLauncherSaved);
-        Play.Frames(100);
+        Program.Frames(100);
         Transform player = Scenes.Player.transform;
-        Play.Frames(1, Play.Finger(0, TouchPhase.Began, 400, 300));
-        Play.Frames(50, Play.Finger(0, TouchPhase.Moved, 400, 500));
-        Play.Frames(1, Play.Finger(0, TouchPhase.Ended, 400, 500));
+        Program.Frames(1, Program.Finger(0, TouchPhase.Began, 400, 300));
+        Program.Frames(50, Program.Finger(0, TouchPhase.Moved, 400, 500));
+        Program.Frames(1, Program.Finger(0, TouchPhase.Ended, 400, 500));
         Assert.InRange(player.position.z, 9.5f, 10.5f);
         Vector3 stopped = player.position;
-        Play.Frames(1, Play.Finger(1, TouchPhase.Began, 1500, 300));
-        Play.Frames(3, Play.Finger(1, TouchPhase.Moved, 1520, 300, 20));
+        Program.Frames(1, Program.Finger(1, TouchPhase.Began, 1500, 300));
+        Program.Frames(3, Program.Finger(1, TouchPhase.Moved, 1520, 300, 20));
         Assert.Equal(9, Vector3.Angle(Vector3.forward, player.forward), 2);
         Assert.Equal(stopped, player.position);
 
         Scenes.Controls.FireGun(true);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.True(PlayerGun.FireLight.activeSelf);
         Scenes.Controls.FireGun(false);
-        Play.Frames(10);
+        Program.Frames(10);
         Assert.False(PlayerGun.FireLight.activeSelf);
         Scenes.Controls.FireMissile();
         Assert.Equal(0, Play.Launcher.fireTime);
@@ -318,18 +318,18 @@ public class GameTests
         Play.Load(1);
         Transform view = Camera.main.transform;
         Scenes.Player.transform.position = new Vector3(0, 0, 10);
-        Play.Frames(100);
+        Program.Frames(100);
         Assert.True(Vector3.Distance(view.position, new Vector3(0, 10, -5)) < 0.1f);
 
         var obstacle = new GameObject("Obstacle");
         obstacle.transform.position = new Vector3(0, 6.5f, 3.3f);
         obstacle.AddComponent<SphereCollider>().radius = 1;
-        Play.Frames(100);
+        Program.Frames(100);
         Assert.True(view.position.z > 2);
 
         obstacle.SetActive(false);
         view.GetComponent<TopDownCamera>().StayBehindTarget = false;
-        Play.Frames(100);
+        Program.Frames(100);
         Assert.True(Vector3.Distance(view.position, new Vector3(-15, 10, -5)) < 0.1f);
     }
 
@@ -337,7 +337,7 @@ public class GameTests
     public void ThreatMapTurnsOneMarkerTowardEachEnemy()
     {
         Play.Load(1);
-        Play.Frames(2);
+        Program.Frames(2);
         Image[] markers = Scenes.Map.GetComponentsInChildren<Image>();
         Assert.Equal(Scenes.Enemies.Length, markers.Length);
         Assert.Equal(0, Vector3.Angle(Vector3.up, markers[0].transform.rotation * Vector3.up), 2);
@@ -345,7 +345,7 @@ public class GameTests
         Assert.Equal(15 / Math.Sqrt(15 * 15 + 35 * 35), towardArmedEnemy.x, 3);
 
         Scenes.Player.transform.rotation = Quaternion.Euler(0, 90, 0);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.Equal(-1, (markers[0].transform.rotation * Vector3.up).x, 3);
     }
 }

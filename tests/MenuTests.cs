@@ -52,7 +52,7 @@ public class MenuTests
 
         MainMenu menu = Scenes.Menu;
         menu.StartGame();
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.False(menu);
         Assert.True(Scenes.Player);
         Assert.NotNull(GameObject.FindGameObjectWithTag("HUD"));
@@ -65,7 +65,7 @@ public class MenuTests
     {
         Play.Load(0, (StaticValues.LevelsCleared, cleared));
         Scenes.Menu.ShowLevelScreen(true);
-        Play.Frames(1);
+        Program.Frames(1);
         bool[] open = Scenes.Menu.LevelSelectionGO.GetComponentsInChildren<Button>().Select(b => b.interactable).ToArray();
         Assert.Equal(Enumerable.Range(0, 5).Select(i => i < unlocked), open);
     }
@@ -80,7 +80,7 @@ public class MenuTests
         Assert.False(MainMSoundHndlr.SoundSinglton.transform.GetChild(0).gameObject.activeSelf);
 
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
-        Play.Frames(1);
+        Program.Frames(1);
         Assert.True(Speaker.mute);
         Assert.False(MainMSoundHndlr.SoundSinglton.transform.GetChild(0).gameObject.activeSelf);
         MainMSoundHndlr.SoundSinglton.SoundsOn(false);
@@ -100,10 +100,10 @@ public class MenuTests
         Play.Load(0);
         Scenes.Menu.SetSensitivity(0.5f);
         Scenes.Menu.StartGame();
-        Play.Frames(2);
+        Program.Frames(2);
 
-        Play.Frames(1, Play.Finger(0, TouchPhase.Began, 1500, 500));
-        Play.Frames(1, Play.Finger(0, TouchPhase.Moved, 1520, 500, 20));
+        Program.Frames(1, Program.Finger(0, TouchPhase.Began, 1500, 500));
+        Program.Frames(1, Program.Finger(0, TouchPhase.Moved, 1520, 500, 20));
         Assert.Equal(10, Vector3.Angle(Vector3.forward, Scenes.Player.transform.forward), 2);
     }
 

@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>
 /// Acts as the host and the player: loads a scene with the example's builders from fresh saved
-/// data and runs frames at 50 a second.
+/// data; frames run through the example's Program.Frames.
 /// </summary>
 static class Play
 {
@@ -24,22 +24,6 @@ static class Play
         Scenes.Register();
         SceneManager.LoadScene(scene);
         Host.Step(0.02f);
-    }
-
-    public static void Frames(int count, params Touch[] touches)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            Host.Touches.Clear();
-            Host.Touches.AddRange(touches);
-            Host.Step(0.02f);
-        }
-        Host.Touches.Clear();
-    }
-
-    public static Touch Finger(int id, TouchPhase phase, float x, float y, float dx = 0)
-    {
-        return new Touch { fingerId = id, phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, 0) };
     }
 
     public static string Output(Action act)
