@@ -52,24 +52,19 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static HashSet<(SphereCollider, SphereCollider)> touching = new HashSet<(SphereCollider, SphereCollider)>();
 
-        static List<T> Active<T>() where T : Component
-        {
-            return Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
-        }
-
         /// <summary>
         /// One fixed step: moves the bodies, then reports the pairs of spheres that started or
         /// stopped overlapping.
         /// </summary>
         internal static void Step()
         {
-            foreach (Rigidbody body in Active<Rigidbody>())
+            foreach (Rigidbody body in Host.Active<Rigidbody>())
             {
                 if (body.useGravity)
                     body.velocity += gravity * Time.fixedDeltaTime;
                 body.transform.position += body.velocity * Time.fixedDeltaTime;
             }
-            List<SphereCollider> spheres = Active<SphereCollider>();
+            List<SphereCollider> spheres = Host.Active<SphereCollider>();
             var overlapping = new List<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < spheres.Count; i++)
             {
@@ -122,7 +117,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             Vector3 way = direction.normalized;
-            foreach (SphereCollider sphere in Active<SphereCollider>().Where(c => !c.isTrigger))
+            foreach (SphereCollider sphere in Host.Active<SphereCollider>().Where(c => !c.isTrigger))
             {
                 Vector3 offset = origin - sphere.transform.position;
                 float reach = sphere.radius + radius;
