@@ -45,8 +45,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     {
         // Each Request method creates its ad from the ad unit id held in its own local.
         string adUnitId = "YOUR_AD_UNIT_ID";
+        // A banner from an earlier call is destroyed before the new one takes its place.
+        if (this.bannerView != null)
+            this.bannerView.Destroy();
         // Create a banner at the top right of the screen.
-        this.bannerView = new BannerView(adUnitId, new AdSize(Mathf.RoundToInt(Screen.width * 0.5f / Screen.dpi), Mathf.RoundToInt(Screen.height * .2f / Screen.dpi)), AdPosition.TopRight);
+        // Its size is in density-independent pixels, 160 to the inch.
+        this.bannerView = new BannerView(adUnitId, new AdSize(Mathf.RoundToInt(Screen.width * 0.5f * 160 / Screen.dpi), Mathf.RoundToInt(Screen.height * .2f * 160 / Screen.dpi)), AdPosition.TopRight);
         // Called when an ad request has successfully loaded.
         this.bannerView.OnAdLoaded += this.HandleAdLoaded;
         // Called when an ad request failed to load.
@@ -69,8 +73,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void RequestInterstitial()
     {
-        // Each call builds a new InterstitialAd and drops the reference to the previous one.
+        // Each call destroys the previous InterstitialAd and builds a new one.
         string adUnitId = "YOUR_AD_UNIT_ID";
+        if (this.interstitial != null)
+            this.interstitial.Destroy();
         // Create an interstitial.
         this.interstitial = new InterstitialAd(adUnitId);
         // Register for ad events.

@@ -34,8 +34,7 @@ public class GunHUD : MonoBehaviour
         heatBar.value = myGun.GetCurrentHeat;
         if (myGun.GunHasHeatedUp)
         {
-            // Color takes 0 to 1 channels, so 255 clamps to full red.
-            heatBarBG.color = Color.Lerp(heatBarBG.color, new Color(255, 0, 0, 0.3f), Time.deltaTime);
+            heatBarBG.color = Color.Lerp(heatBarBG.color, new Color(1, 0, 0, 0.3f), Time.deltaTime);
         }
         else
         {

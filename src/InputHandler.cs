@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,13 +9,13 @@ public class InputHandler : MonoBehaviour
     RobotMotion myMov;
     RobotShooting myShooter;
     Vector3 startPos;
-    Vector2[] TouchStartPos;
+    Dictionary<int, Vector2> TouchStartPos;
     public float AimSensitivity = 0.15f;
 
 
     void Start()
     {
-        TouchStartPos = new Vector2[2];
+        TouchStartPos = new Dictionary<int, Vector2>();
         AimSensitivity = PlayerPrefs.GetFloat(StaticValues.SensitivityStr, 0.15f);
     }
 
@@ -36,16 +37,15 @@ public class InputHandler : MonoBehaviour
             Touch touch = Input.GetTouch(i);
             if (touch.phase == TouchPhase.Began)
             {
-                // Start positions are indexed by fingerId, so only ids 0 and 1 fit the two-slot
-                // array.
+                // Start positions are kept by fingerId; a finger with none reads zero.
                 TouchStartPos[touch.fingerId] = touch.position;
             }
             if (touch.phase == TouchPhase.Moved)
             {
                 // Movement uses the offset from where the finger first landed, like a virtual
                 // stick.
-                Vector2 delPos = touch.position - TouchStartPos[touch.fingerId];
-                if ((Screen.width * 0.5f) > TouchStartPos[touch.fingerId].x)
+                Vector2 delPos = touch.position - TouchStartPos.GetValueOrDefault(touch.fingerId);
+                if ((Screen.width * 0.5f) > TouchStartPos.GetValueOrDefault(touch.fingerId).x)
                 {
                     myMov.Move((int)delPos.x, (int)delPos.y);
                 }
@@ -58,7 +58,7 @@ public class InputHandler : MonoBehaviour
             }
             if (touch.phase == TouchPhase.Ended)
             {
-                if ((Screen.width * 0.5f) > TouchStartPos[touch.fingerId].x)
+                if ((Screen.width * 0.5f) > TouchStartPos.GetValueOrDefault(touch.fingerId).x)
                 {
                     myMov.Move(0, 0);
                 }

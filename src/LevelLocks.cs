@@ -8,9 +8,9 @@ public class LevelLocks : MonoBehaviour
     void Start()
     {
         LevelButtons = GetComponentsInChildren<Button>();
-        // The bound is capped at Length - 1, so the last button is never unlocked here; with
-        // nothing cleared, only the first one is.
-        for (int i = 0; i < Mathf.Clamp(PlayerPrefs.GetInt(StaticValues.LevelsCleared, 0) + 1, 0, LevelButtons.Length - 1); i++)
+        // The bound is capped at the button count; with nothing cleared, only the first one is
+        // unlocked.
+        for (int i = 0; i < Mathf.Clamp(PlayerPrefs.GetInt(StaticValues.LevelsCleared, 0) + 1, 0, LevelButtons.Length); i++)
         {
             LevelButtons[i].interactable = true;
         }

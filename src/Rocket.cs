@@ -64,7 +64,7 @@ public class Rocket : MonoBehaviour {
     void FixedUpdate()
     {
         //if the target is outside the steering ability of the rocket the movement stops.
-        if (Vector3.Angle(transform.forward, target.position - transform.position) > 80)
+        if (!target || Vector3.Angle(transform.forward, target.position - transform.position) > 80)
         {
             // Thrust and steering both stop here, so an off-axis rocket flies on under plain
             // physics.

@@ -31,7 +31,7 @@ public class RocketLauncherHUD : MonoBehaviour {
 			return;
 		if (myLauncher.fireTime < (1 / myLauncher.firingRate)) {
 			// The cooldown tint eases in and out at a rate of deltaTime per frame.
-			heatBarBG.color = Color.Lerp (heatBarBG.color, new Color (255, 0, 0, 0.3f), Time.deltaTime);
+			heatBarBG.color = Color.Lerp (heatBarBG.color, new Color (1, 0, 0, 0.3f), Time.deltaTime);
 		} else {
 			heatBarBG.color = Color.Lerp (heatBarBG.color, new Color (0, 0, 0, 0), Time.deltaTime);
 		}

@@ -46,7 +46,7 @@ public class TargetAcquisitor : MonoBehaviour {
 
     void OnTriggerExit(Collider other)
     {
-        if ((other.transform.root.CompareTag(StaticValues.RobotTag)) && enemiesInRadar.Contains(other.transform.root.gameObject))
+        if (!other.isTrigger && (other.transform.root.CompareTag(StaticValues.RobotTag)) && enemiesInRadar.Contains(other.transform.root.gameObject))
         {                                                          //if robot and already in radar
             enemiesInRadar.Remove(other.transform.root.gameObject);// object left the radar area so remove it
         }

@@ -151,7 +151,7 @@ public class GameTests
         for (int i = 0; i < 500 && !PlayerGun.GunHasHeatedUp; i++)
             Program.Frames(1);
         Program.Frames(10);
-        Assert.True(hud.heatBarBG.color.r > 1);
+        Assert.True(hud.heatBarBG.color.r > hud.heatBarBG.color.g && hud.heatBarBG.color.r <= 1);
 
         Scenes.Controls.FireGun(false);
         Scenes.Player.transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -267,7 +267,7 @@ public class GameTests
         Vector3 target = Camera.main.WorldToScreenPoint(ArmedEnemy.transform.position + Vector3.up * StaticValues.RobotScaleOffset);
         Assert.Equal(target.x, hud.crosshair.rectTransform.position.x, 0);
         Assert.Equal(target.y, hud.crosshair.rectTransform.position.y, 0);
-        Assert.True(hud.heatBarBG.color.r > 1);
+        Assert.True(hud.heatBarBG.color.r > hud.heatBarBG.color.g && hud.heatBarBG.color.r <= 1);
 
         SendEnemiesAway();
         Program.Frames(2);
@@ -297,8 +297,8 @@ public class GameTests
         Program.Frames(1, Program.Finger(0, TouchPhase.Ended, 400, 500));
         Assert.InRange(player.position.z, 9.5f, 10.5f);
         Vector3 stopped = player.position;
-        Program.Frames(1, Program.Finger(1, TouchPhase.Began, 1500, 300));
-        Program.Frames(3, Program.Finger(1, TouchPhase.Moved, 1520, 300, 20));
+        Program.Frames(1, Program.Finger(2, TouchPhase.Began, 1500, 300));
+        Program.Frames(3, Program.Finger(2, TouchPhase.Moved, 1520, 300, 20));
         Assert.Equal(9, Vector3.Angle(Vector3.forward, player.forward), 2);
         Assert.Equal(stopped, player.position);
 

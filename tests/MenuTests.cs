@@ -60,8 +60,8 @@ public class MenuTests
 
     [Theory]
     [InlineData(1, 2)]
-    [InlineData(9, 4)]
-    public void ClearedLevelsUnlockTheNextButNeverTheLast(int cleared, int unlocked)
+    [InlineData(9, 5)]
+    public void ClearedLevelsUnlockTheNextUpToTheLast(int cleared, int unlocked)
     {
         Play.Load(0, (StaticValues.LevelsCleared, cleared));
         Scenes.Menu.ShowLevelScreen(true);
@@ -140,7 +140,7 @@ public class MenuTests
         });
         string[] expected =
         {
-            "Reward based video ad is not ready yet.", "HandleAdLoaded event received.", "Blank banner destroyed",
+            "Reward based video ad is not ready yet.", "Blank banner 480x108 created at TopRight", "HandleAdLoaded event received.", "Blank banner destroyed",
             "HandleInterstitialLoaded event received.", "HandleInterstitialOpened event received", "HandleInterstitialClosed event received",
             "HandleRewardBasedVideoLoaded event received.", "HandleRewardBasedVideoOpened event received", "HandleRewardBasedVideoStarted event received",
             "HandleRewardBasedVideoRewarded event received for 10 coins", "HandleRewardBasedVideoClosed event received", "Reward based video ad is not ready yet.",

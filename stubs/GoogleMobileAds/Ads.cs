@@ -103,6 +103,7 @@ namespace GoogleMobileAds.Api
     {
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) => Load();
+        public void Destroy() => Debug.Log("Blank interstitial destroyed");
     }
 
     public class RewardBasedVideoAd : FullScreenAd
