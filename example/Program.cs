@@ -59,10 +59,10 @@ public static class Program
         Frames(1);
         Console.WriteLine("Coins shown: " + CoinHndlr.coinObj.coinTxt.text);
         Scenes.Menu.ShowSettings(true);
-        MainMSoundHndlr.SoundSinglton.SoundsOn(false);
-        MainMSoundHndlr.SoundSinglton.MusicOn(true);
+        MainMSoundHndlr.SoundSingleton.SoundsOn(false);
+        MainMSoundHndlr.SoundSingleton.MusicOn(true);
         Console.WriteLine("Music on: " + StaticValues.MusicOn);
-        MainMSoundHndlr.SoundSinglton.MusicOn(false);
+        MainMSoundHndlr.SoundSingleton.MusicOn(false);
         Scenes.Menu.SetSensitivity(0.3f);
         Scenes.Menu.ShowSettings(false);
         Scenes.Ads.RequestBanner();

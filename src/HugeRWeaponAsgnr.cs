@@ -56,9 +56,9 @@ public class HugeRWeaponAsgnr : MonoBehaviour
             GameObject.FindGameObjectWithTag(StaticValues.GunOnlyUITag).SetActive(false);
             GameObject.FindGameObjectWithTag(StaticValues.RocketUITag).SetActive(true);
 
-            RocketLauncherHUD GH = rocketGun.gameObject.AddComponent<RocketLauncherHUD>();
-            GH.crosshair = (Instantiate(SWCrosshair, HUD.transform) as GameObject).GetComponent<Image>();
-            GH.StartRLHUD();
+            RocketLauncherHUD rocketHUD = rocketGun.gameObject.AddComponent<RocketLauncherHUD>();
+            rocketHUD.crosshair = (Instantiate(SWCrosshair, HUD.transform) as GameObject).GetComponent<Image>();
+            rocketHUD.StartRLHUD();
             // The turret is spawned only when the stored secondary choice is 1.
             if (PlayerPrefs.GetInt(StaticValues.SelectedSecondary, -1) - 1 == 0)
             {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MainMSoundHndlr : MonoBehaviour
 {
-    public static MainMSoundHndlr SoundSinglton;
+    public static MainMSoundHndlr SoundSingleton;
     public AudioClip ClickSound;
     public AudioClip ErrorSound;
 
@@ -11,7 +11,7 @@ public class MainMSoundHndlr : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        SoundSinglton = this;
+        SoundSingleton = this;
         AudioListener.volume = 1;
         speaker = GetComponent<AudioSource>();
         MusicGO = transform.GetChild(0).gameObject;

@@ -22,7 +22,7 @@ public class MainMenu : MonoBehaviour
         LevelSelectionGO.SetActive(state);
         MainGO.SetActive(!state);
         ShshkaRobo.SetActive(!state);
-        MainMSoundHndlr.SoundSinglton.PlayClickSound();
+        MainMSoundHndlr.SoundSingleton.PlayClickSound();
     }
 
     public void ShowSettings(bool state)
@@ -30,7 +30,7 @@ public class MainMenu : MonoBehaviour
         SettingsGo.SetActive(state);
         MainGO.SetActive(!state);
         ShshkaRobo.SetActive(!state);
-        MainMSoundHndlr.SoundSinglton.PlayClickSound();
+        MainMSoundHndlr.SoundSingleton.PlayClickSound();
     }
     public void Exit()
     {
@@ -45,7 +45,7 @@ public class MainMenu : MonoBehaviour
         RoboSelection.SetActive(state);
         Robos.SetActive(state);
         LevelSelectionGO.SetActive(!state);
-        MainMSoundHndlr.SoundSinglton.PlayClickSound();
+        MainMSoundHndlr.SoundSingleton.PlayClickSound();
 
     }
     public void ShowWeaponSelection(bool state)
@@ -54,23 +54,23 @@ public class MainMenu : MonoBehaviour
         Wepos.SetActive(state);
         RoboSelection.SetActive(!state);
         Robos.SetActive(!state);
-        MainMSoundHndlr.SoundSinglton.PlayClickSound();
+        MainMSoundHndlr.SoundSingleton.PlayClickSound();
     }
 
     /// <summary>
     /// Also plays a click through ShowRoboSelection, so this path plays two clicks.
     /// </summary>
-    public void SelectLevel(int leveInd)
+    public void SelectLevel(int levelInd)
     {
-        PlayerPrefs.SetInt(StaticValues.SelectedLevel, leveInd);
+        PlayerPrefs.SetInt(StaticValues.SelectedLevel, levelInd);
         ShowRoboSelection(true);
-        MainMSoundHndlr.SoundSinglton.PlayClickSound();
+        MainMSoundHndlr.SoundSingleton.PlayClickSound();
     }
     public void StartGame()
     {
         // Loads build index 1; the selected level is passed only through PlayerPrefs.
         SceneManager.LoadScene(1);
-        MainMSoundHndlr.SoundSinglton.PlayClickSound();
+        MainMSoundHndlr.SoundSingleton.PlayClickSound();
     }
     public void SetSensitivity(float val)
     {

@@ -90,8 +90,8 @@ public class Rocket : MonoBehaviour {
         rocketbody.AddRelativeForce((propellingForceVector - drag + torqueVector));
         // Each step closes TurnSpeed of the remaining turn: 0.5 halves it. It aims at the same
         // raised point that TargetAcquisitor raycasts to.
-        Quaternion loolAtTarget = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(target.position + target.up * StaticValues.RobotScaleOffset - transform.position, transform.up), TurnSpeed);
-        rocketbody.MoveRotation(loolAtTarget);
+        Quaternion lookAtTarget = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(target.position + target.up * StaticValues.RobotScaleOffset - transform.position, transform.up), TurnSpeed);
+        rocketbody.MoveRotation(lookAtTarget);
     }
     private void OnTriggerEnter(Collider other)
     {

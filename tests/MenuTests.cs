@@ -5,7 +5,7 @@ using Xunit;
 
 public class MenuTests
 {
-    static AudioSource Speaker => MainMSoundHndlr.SoundSinglton.GetComponent<AudioSource>();
+    static AudioSource Speaker => MainMSoundHndlr.SoundSingleton.GetComponent<AudioSource>();
 
     [Fact]
     public void PanelsSwapAndGoBackWithAClick()
@@ -74,23 +74,23 @@ public class MenuTests
     public void SoundAndMusicChoicesSurviveASceneLoad()
     {
         Play.Load(0);
-        MainMSoundHndlr.SoundSinglton.SoundsOn(true);
-        MainMSoundHndlr.SoundSinglton.MusicOn(true);
+        MainMSoundHndlr.SoundSingleton.SoundsOn(true);
+        MainMSoundHndlr.SoundSingleton.MusicOn(true);
         Assert.True(Speaker.mute);
-        Assert.False(MainMSoundHndlr.SoundSinglton.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(MainMSoundHndlr.SoundSingleton.transform.GetChild(0).gameObject.activeSelf);
 
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         Program.Frames(1);
         Assert.True(Speaker.mute);
-        Assert.False(MainMSoundHndlr.SoundSinglton.transform.GetChild(0).gameObject.activeSelf);
-        MainMSoundHndlr.SoundSinglton.SoundsOn(false);
-        MainMSoundHndlr.SoundSinglton.MusicOn(false);
+        Assert.False(MainMSoundHndlr.SoundSingleton.transform.GetChild(0).gameObject.activeSelf);
+        MainMSoundHndlr.SoundSingleton.SoundsOn(false);
+        MainMSoundHndlr.SoundSingleton.MusicOn(false);
         Assert.False(Speaker.mute);
-        Assert.True(MainMSoundHndlr.SoundSinglton.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(MainMSoundHndlr.SoundSingleton.transform.GetChild(0).gameObject.activeSelf);
         Assert.True(StaticValues.MusicOn && !StaticValues.AudioOff);
 
         Assert.False(Speaker.isPlaying);
-        MainMSoundHndlr.SoundSinglton.PlayErrorSound();
+        MainMSoundHndlr.SoundSingleton.PlayErrorSound();
         Assert.True(Speaker.isPlaying);
     }
 
