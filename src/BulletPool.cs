@@ -14,7 +14,7 @@ public class BulletPool : MonoBehaviour
 		BulletBag = new Transform[BulletPoolSize];
 		for (int i = 0; i < BulletPoolSize; i++)
 		{
-			BulletBag[i] = (Instantiate (Bullet, transform) as GameObject).transform;
+			BulletBag[i] = Instantiate (Bullet, transform).transform;
 			BulletBag[i].gameObject.SetActive(false);
 		}
 	}

@@ -30,7 +30,7 @@ public class HugeRWeaponAsgnr : MonoBehaviour
         if (gameObject.layer == StaticValues.playerLayer)
         {
             GunHUD gh = MGun.gameObject.AddComponent<GunHUD>();
-            gh.crosshair = (Instantiate(PWCrosshair, HUD.transform) as GameObject).GetComponent<Image>();
+            gh.crosshair = Instantiate(PWCrosshair, HUD.transform).GetComponent<Image>();
             gh.heatBar = GameObject.FindGameObjectWithTag("GunHeat").GetComponent<Slider>();
             gh.heatBarBG = gh.heatBar.GetComponentInChildren<Outline>().GetComponent<Image>();
             gh.StartGunHUD();
@@ -57,12 +57,12 @@ public class HugeRWeaponAsgnr : MonoBehaviour
             GameObject.FindGameObjectWithTag(StaticValues.RocketUITag).SetActive(true);
 
             RocketLauncherHUD rocketHUD = rocketGun.gameObject.AddComponent<RocketLauncherHUD>();
-            rocketHUD.crosshair = (Instantiate(SWCrosshair, HUD.transform) as GameObject).GetComponent<Image>();
+            rocketHUD.crosshair = Instantiate(SWCrosshair, HUD.transform).GetComponent<Image>();
             rocketHUD.StartRLHUD();
             // The turret is spawned only when the stored secondary choice is 1.
             if (PlayerPrefs.GetInt(StaticValues.SelectedSecondary, -1) - 1 == 0)
             {
-                GameObject TG =( Instantiate(TurretGO, TurretP) as GameObject);
+                GameObject TG = Instantiate(TurretGO, TurretP);
                 TG.transform.localPosition = Vector3.zero;
                 TG.transform.localRotation = Quaternion.identity;
             }

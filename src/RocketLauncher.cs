@@ -46,7 +46,7 @@ public class RocketLauncher : Weapon {
         // Restarting the clock also times the muzzle light, which Update switches off after 0.05
         // s.
         fireTime = 0;
-        GameObject rocket = Instantiate(RocketGO, barrel.position, barrel.rotation) as GameObject;
+        GameObject rocket = Instantiate(RocketGO, barrel.position, barrel.rotation);
         rocket.GetComponent<Rocket>().Launch(Target);
     }
 

@@ -15,7 +15,7 @@ public class ShellPool : MonoBehaviour
 		ShellBag = new Rigidbody[ShellPoolSize];
 		for (int i = 0; i < ShellPoolSize; i++) 
 		{
-			ShellBag[i]= (Instantiate (Shell, Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject).GetComponent<Rigidbody>();
+			ShellBag[i]= Instantiate (Shell, Vector3.zero, Quaternion.Euler(Vector3.zero)).GetComponent<Rigidbody>();
 			ShellBag [i].transform.SetParent (transform);
 		}
 

@@ -39,7 +39,7 @@ public class ThreatMap : MonoBehaviour
         MapEnemies[0] = threatTmp.GetComponent<RectTransform>();
         for (int i = 1 ; i < AllEnemies.Length; i++)
         {
-           MapEnemies[i] = (Instantiate(threatTmp,transform) as GameObject).GetComponent<RectTransform>();
+           MapEnemies[i] = Instantiate(threatTmp,transform).GetComponent<RectTransform>();
         }
         
     }

@@ -76,7 +76,7 @@ public class WeaponAssigner : MonoBehaviour {
             // The HUD is built only for the player. Objects tagged HUD and GunHeat must be active,
             // because tag lookups find only active objects.
             GunHUD ghg = rg.AddComponent<GunHUD> ();
-            ghg.crosshair = (Instantiate(PWCrosshair,HUD.transform) as GameObject).GetComponent<UnityEngine.UI.Image>();
+            ghg.crosshair = Instantiate(PWCrosshair,HUD.transform).GetComponent<UnityEngine.UI.Image>();
             ghg.heatBar = GameObject.FindGameObjectWithTag("GunHeat").GetComponent<UnityEngine.UI.Slider>();
             ghg.heatBarBG = ghg.heatBar.GetComponentInChildren<UnityEngine.UI.Outline>().GetComponent<UnityEngine.UI.Image>();
             ghg.StartGunHUD();
@@ -113,7 +113,7 @@ public class WeaponAssigner : MonoBehaviour {
                 GameObject.FindGameObjectWithTag(StaticValues.RocketUITag).SetActive(true);
                 // The HUD is added at runtime; its crosshair must be set before StartRLHUD.
                 RocketLauncherHUD rlg = myshooter.SecondaryGun.gameObject.AddComponent<RocketLauncherHUD>();
-                rlg.crosshair = (Instantiate(SWCrosshair,HUD.transform) as GameObject).GetComponent<UnityEngine.UI.Image>();
+                rlg.crosshair = Instantiate(SWCrosshair,HUD.transform).GetComponent<UnityEngine.UI.Image>();
                 rlg.StartRLHUD();
             }
         }
