@@ -15,8 +15,7 @@ public static class StaticValues {
     /// </summary>
     public static int playerLayer = 8;
     /// <summary>
-    /// Must match the layers set in the editor. TargetAcquisitor and TopDownCamera hold their own
-    /// copies of 8.
+    /// Must match the layers set in the editor.
     /// </summary>
     public static int enemyLayer = 9;
     /// <summary>

@@ -10,8 +10,8 @@ public class TargetAcquisitor : MonoBehaviour {
     public AudioClip targetAcquiredSound;
 
     AudioSource mySpeaker;
-    private int playerlayer = 8;                // on inspector
-    private int NPClayer = 9;
+    private int playerlayer = StaticValues.playerLayer; // on inspector
+    private int NPClayer = StaticValues.enemyLayer;
     /// <summary>
     /// New entries go to the front, so AcquireTarget tries the most recently entered robot first.
     /// </summary>

@@ -10,10 +10,7 @@ public class TopDownCamera : MonoBehaviour
     private float goodHDistance;
     public float targetscaleOffset = 4.5f;
     public bool StayBehindTarget;
-    /// <summary>
-    /// Copy of StaticValues.playerLayer; keep the two in step.
-    /// </summary>
-    public int targetlayer = 8;                                // set on inspector for this game
+    public int targetlayer = StaticValues.playerLayer;  // set on inspector for this game
     public float cameraObstacleCheckRadius = 0.3f;             // the radius of the spherecast used for camera obstacle avoidance
     
     void Start()
