@@ -29,11 +29,11 @@ public class HugeRWeaponAsgnr : MonoBehaviour
         Gun MGun = GetComponentInChildren<Gun>();
         if (gameObject.layer == StaticValues.playerLayer)
         {
-            GunHUD gh = MGun.gameObject.AddComponent<GunHUD>();
-            gh.crosshair = Instantiate(PWCrosshair, HUD.transform).GetComponent<Image>();
-            gh.heatBar = GameObject.FindGameObjectWithTag("GunHeat").GetComponent<Slider>();
-            gh.heatBarBG = gh.heatBar.GetComponentInChildren<Outline>().GetComponent<Image>();
-            gh.StartGunHUD();
+            GunHUD gunHUD = MGun.gameObject.AddComponent<GunHUD>();
+            gunHUD.crosshair = Instantiate(PWCrosshair, HUD.transform).GetComponent<Image>();
+            gunHUD.heatBar = GameObject.FindGameObjectWithTag("GunHeat").GetComponent<Slider>();
+            gunHUD.heatBarBG = gunHUD.heatBar.GetComponentInChildren<Outline>().GetComponent<Image>();
+            gunHUD.StartGunHUD();
         }
         // The selected gun index from prefs must be inside PrimaryGuns; only its stats are copied
         // onto the robot's own Gun.
@@ -62,9 +62,9 @@ public class HugeRWeaponAsgnr : MonoBehaviour
             // The turret is spawned only when the stored secondary choice is 1.
             if (PlayerPrefs.GetInt(StaticValues.SelectedSecondary, -1) - 1 == 0)
             {
-                GameObject TG = Instantiate(TurretGO, TurretP);
-                TG.transform.localPosition = Vector3.zero;
-                TG.transform.localRotation = Quaternion.identity;
+                GameObject turret = Instantiate(TurretGO, TurretP);
+                turret.transform.localPosition = Vector3.zero;
+                turret.transform.localRotation = Quaternion.identity;
             }
         }
 

@@ -75,11 +75,11 @@ public class WeaponAssigner : MonoBehaviour {
         {                                       //if the gun is the players then add the gun HUD script
             // The HUD is built only for the player. Objects tagged HUD and GunHeat must be active,
             // because tag lookups find only active objects.
-            GunHUD ghg = rg.AddComponent<GunHUD> ();
-            ghg.crosshair = Instantiate(PWCrosshair,HUD.transform).GetComponent<UnityEngine.UI.Image>();
-            ghg.heatBar = GameObject.FindGameObjectWithTag("GunHeat").GetComponent<UnityEngine.UI.Slider>();
-            ghg.heatBarBG = ghg.heatBar.GetComponentInChildren<UnityEngine.UI.Outline>().GetComponent<UnityEngine.UI.Image>();
-            ghg.StartGunHUD();
+            GunHUD gunHUD = rg.AddComponent<GunHUD> ();
+            gunHUD.crosshair = Instantiate(PWCrosshair,HUD.transform).GetComponent<UnityEngine.UI.Image>();
+            gunHUD.heatBar = GameObject.FindGameObjectWithTag("GunHeat").GetComponent<UnityEngine.UI.Slider>();
+            gunHUD.heatBarBG = gunHUD.heatBar.GetComponentInChildren<UnityEngine.UI.Outline>().GetComponent<UnityEngine.UI.Image>();
+            gunHUD.StartGunHUD();
         }
         //END PRIMARY WEAPON
     }
@@ -112,9 +112,9 @@ public class WeaponAssigner : MonoBehaviour {
                 GameObject.FindGameObjectWithTag(StaticValues.GunOnlyUITag).SetActive(false);
                 GameObject.FindGameObjectWithTag(StaticValues.RocketUITag).SetActive(true);
                 // The HUD is added at runtime; its crosshair must be set before StartRLHUD.
-                RocketLauncherHUD rlg = myshooter.SecondaryGun.gameObject.AddComponent<RocketLauncherHUD>();
-                rlg.crosshair = Instantiate(SWCrosshair,HUD.transform).GetComponent<UnityEngine.UI.Image>();
-                rlg.StartRLHUD();
+                RocketLauncherHUD rocketHUD = myshooter.SecondaryGun.gameObject.AddComponent<RocketLauncherHUD>();
+                rocketHUD.crosshair = Instantiate(SWCrosshair,HUD.transform).GetComponent<UnityEngine.UI.Image>();
+                rocketHUD.StartRLHUD();
             }
         }
     }
