@@ -9,7 +9,7 @@ public class ThreatMap : MonoBehaviour
     public GameObject threatTmp;
     GameObject[] AllEnemies;
     RectTransform[] MapEnemies;
-    Transform PlayerRT;
+    Transform PlayerTransform;
 
     // Use this for initialization
     IEnumerator Start()
@@ -29,7 +29,7 @@ public class ThreatMap : MonoBehaviour
             }  
             else if (AllRobots[i].layer == StaticValues.playerLayer)
             {
-                PlayerRT = AllRobots[i].transform;
+                PlayerTransform = AllRobots[i].transform;
             }
         }
 
@@ -53,7 +53,7 @@ public class ThreatMap : MonoBehaviour
         {
             // MapEnemies[i] tracks AllEnemies[i]. The angle from the player's forward is negated
             // when the enemy is on the right: 90° to the right gives z = -90.
-            MapEnemies[i].rotation = Quaternion.Euler(new Vector3(0, 0, -Mathf.Sign(Vector3.Dot(PlayerRT.right, (AllEnemies[i].transform.position - PlayerRT.position)))* Vector3.Angle(PlayerRT.forward,(AllEnemies[i].transform.position - PlayerRT.position))));
+            MapEnemies[i].rotation = Quaternion.Euler(new Vector3(0, 0, -Mathf.Sign(Vector3.Dot(PlayerTransform.right, (AllEnemies[i].transform.position - PlayerTransform.position)))* Vector3.Angle(PlayerTransform.forward,(AllEnemies[i].transform.position - PlayerTransform.position))));
         }
 	}
 }
